@@ -1,4 +1,4 @@
-// Runs each job of the ICW item data layer on the SQL Server stand-in and prints what came back.
+// Runs each operation of the ICW item data layer on the SQL Server stand-in and prints what came back.
 using System;
 using System.Data;
 using System.IO;
@@ -23,13 +23,13 @@ var scope = new SqlDatabaseScope(connection);
 var query = new rrTableQuery(doICWItem.TABLE_NAME);
 var items = new doICWItem();
 
-Console.WriteLine("1. Select item 1, then item 42:");
+Console.WriteLine("Select item 1, then item 42:");
 Print(doICWItem.Select(scope, query, 1, null));
 Print(doICWItem.Select(scope, query, 42, null));
-Console.WriteLine("2. Select all:");
+Console.WriteLine("Select all:");
 Print(doICWItem.Select(scope, query, 0, null));
 
-Console.WriteLine("3. Update item 1 to a sale price, then item 4 after its row is gone:");
+Console.WriteLine("Update item 1 to a sale price, then item 4 after its row is gone:");
 var shirt = doICWItem.Select(scope, query, 1, null).Records[0];
 shirt.Description = "Shirt (sale)";
 shirt.Price = 15m;
@@ -42,12 +42,12 @@ misc.RecState = DataRecState.Modified;
 try { items.Update(scope, misc); }
 catch (DBConcurrencyException e) { Console.WriteLine("   " + e.Message + " Record stays " + misc.RecState); }
 
-Console.WriteLine("4. Delete item 1; item 2's ParentItem and ParentQuantity become 0:");
+Console.WriteLine("Delete item 1; item 2's ParentItem and ParentQuantity become 0:");
 items.Delete(scope, shirt);
 Print(doICWItem.Select(scope, query, 0, null));
 Console.WriteLine("   item 2 parent: " + SqlServerStandIn.Run(connection, "SELECT ParentItem || ' x ' || ParentQuantity FROM ICW_Item WHERE ID = @p0", 2));
 
-Console.WriteLine("5. DeleteClass with item 2 still in class 10, then after item 2 is deleted:");
+Console.WriteLine("DeleteClass with item 2 still in class 10, then after item 2 is deleted:");
 var red = doICWItem.Select(scope, query, 2, null).Records[0];
 items.DeleteClass(scope, red);
 Console.WriteLine("   ICW_ItemClass rows: " + SqlServerStandIn.Run(connection, "SELECT COUNT(*) FROM ICW_ItemClass"));
@@ -55,7 +55,7 @@ items.Delete(scope, red);
 items.DeleteClass(scope, red);
 Console.WriteLine("   ICW_ItemClass rows: " + SqlServerStandIn.Run(connection, "SELECT COUNT(*) FROM ICW_ItemClass"));
 
-Console.WriteLine("6. Item matrix after a serialization round trip:");
+Console.WriteLine("Item matrix after a serialization round trip:");
 var matrix = new doaItemMatrix(new dorItemClass { ID = 10, ItemLookupCode = "SHIRT" })
 {
 	Item = new[] { new dorItem { ID = 1, ItemLookupCode = "SH-1", Price = 19.99m } },
